@@ -65,7 +65,7 @@ namespace ClassScroller.Tests
             AfterDraw?.Invoke(this);
         }
 
-        T Field<T>(Type type, string name, object owner)
+        static T Field<T>(Type type, string name, object owner)
         {
             return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
