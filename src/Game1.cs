@@ -116,9 +116,9 @@ namespace ClassScroller
             if (state.IsKeyDown(Keys.Down)) player.Y += 3;
 
             //keep on land
-            if (player.Y < horizon + 20)
+            if (player.Y < dOne)
             {
-                player.Y = horizon + 20;
+                player.Y = dOne;
             }
 
 
