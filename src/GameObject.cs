@@ -91,9 +91,9 @@ namespace ClassScroller
             }
         }
 
-        public GameObject(Texture2D text, float x, float y)
+        public GameObject(Texture2D texture, float x, float y)
         {
-            this.texture = text;
+            this.texture = texture;
             this.X = x;
             this.Y = y;
             this.scale = 1;

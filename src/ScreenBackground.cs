@@ -36,13 +36,13 @@ namespace ClassScroller
               //background items
               for (int x = 0; x < treeCount; x++)
               {
-                    Texture2D text = cm.Load<Texture2D>("palm");
+                    Texture2D texture = cm.Load<Texture2D>("palm");
                     int height = (int)(screen.Height * 0.81);
                     // Objects are spread over twenty screen widths so there is scenery left to
                     // scroll into.
                     int width = r.Next(screen.X, screen.Width * 20);
 
-                    GameObject go = new GameObject(text, width, height);
+                    GameObject go = new GameObject(texture, width, height);
                     // Next(1, 5) yields 1 to 4, but the Scale setter caps at 2, so 3 and 4 become
                     // 2. This also sets depth to 0.1 or 0.2.
                     go.Scale = r.Next(1, 5);
@@ -56,11 +56,11 @@ namespace ClassScroller
               //add clouds
               for (int y = 0; y < cloudCount; y++)
               {
-                    Texture2D text = cm.Load<Texture2D>("cloud");
+                    Texture2D texture = cm.Load<Texture2D>("cloud");
                     int height = r.Next(50, 180);
                     int width = r.Next(screen.X, screen.Width * 20);
 
-                    GameObject go = new GameObject(text, width, height);
+                    GameObject go = new GameObject(texture, width, height);
                     go.Scale = r.Next(1, 5);
                     clouds.Add(go);
               }
