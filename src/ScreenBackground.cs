@@ -34,15 +34,15 @@ namespace ClassScroller
 
              //add trees
               //background items
-              for (int x = 0; x < treeCount; x++)
+              for (int i = 0; i < treeCount; i++)
               {
                     Texture2D texture = cm.Load<Texture2D>("palm");
-                    int height = (int)(screen.Height * 0.81);
+                    int y = (int)(screen.Height * 0.81);
                     // Objects are spread over twenty screen widths so there is scenery left to
                     // scroll into.
-                    int width = r.Next(screen.X, screen.Width * 20);
+                    int x = r.Next(screen.X, screen.Width * 20);
 
-                    GameObject go = new GameObject(texture, width, height);
+                    GameObject go = new GameObject(texture, x, y);
                     // Next(1, 5) yields 1 to 4, but the Scale setter caps at 2, so 3 and 4 become
                     // 2. This also sets depth to 0.1 or 0.2.
                     go.Scale = r.Next(1, 5);
@@ -54,13 +54,13 @@ namespace ClassScroller
 
               int cloudCount = r.Next(100, 200);
               //add clouds
-              for (int y = 0; y < cloudCount; y++)
+              for (int i = 0; i < cloudCount; i++)
               {
                     Texture2D texture = cm.Load<Texture2D>("cloud");
-                    int height = r.Next(50, 180);
-                    int width = r.Next(screen.X, screen.Width * 20);
+                    int y = r.Next(50, 180);
+                    int x = r.Next(screen.X, screen.Width * 20);
 
-                    GameObject go = new GameObject(texture, width, height);
+                    GameObject go = new GameObject(texture, x, y);
                     go.Scale = r.Next(1, 5);
                     clouds.Add(go);
               }
