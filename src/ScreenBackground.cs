@@ -101,17 +101,17 @@ namespace ClassScroller
         }
 
         /// <summary>
-        /// Each object moves by moveDir times half its scale. A scale-2 object moves the full
+        /// Each object moves by distance times half its scale. A scale-2 object moves the full
         /// amount and a scale-1 object moves half, which gives the parallax.
         /// </summary>
-        public void Move(float moveDir)
+        public void Move(float distance)
         {
             System.Collections.Generic.List<GameObject> moving = new System.Collections.Generic.List<GameObject>();
             moving.AddRange(trees);
             moving.AddRange(clouds);
             foreach (GameObject go in moving)
             {
-                go.XToMove += moveDir;
+                go.XToMove += distance;
                 go.Move();
             }
         }
